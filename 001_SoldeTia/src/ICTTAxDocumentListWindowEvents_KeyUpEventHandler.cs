@@ -1,0 +1,6 @@
+namespace SoldeTia;
+
+using System.Runtime.InteropServices;
+
+[ComVisible(false)]
+public delegate void ICTTAxDocumentListWindowEvents_KeyUpEventHandler([In, Out, MarshalAs(UnmanagedType.I2)] ref short KeyCode, [In, MarshalAs(UnmanagedType.I2)] short Shift);

@@ -1,0 +1,6 @@
+namespace SoldeTia;
+
+using System.Runtime.InteropServices;
+
+[ComVisible(false)]
+public delegate void ICTTAxDocumentListWindowEvents_windowTitleChangedEventHandler([In, MarshalAs(UnmanagedType.BStr)] string p_title);

@@ -1,0 +1,6 @@
+namespace SoldeTia;
+
+using System.Runtime.InteropServices;
+
+[ComVisible(false)]
+public delegate void ICTTAxRequirementListWindowEvents_ClickEventHandler();

@@ -1,0 +1,7 @@
+namespace SoldeTia
+{
+    using System.Runtime.InteropServices;
+
+    [ComVisible(false)]
+    public delegate void ICTTAxTaskListWindowEvents_windowTitleChangedEventHandler([MarshalAs(UnmanagedType.BStr), In] string p_title);
+}

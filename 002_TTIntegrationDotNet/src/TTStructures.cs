@@ -1,0 +1,54 @@
+using System;
+
+namespace TTIntegrationDotNet
+{
+    /// <summary>
+    /// The item type to add, abandon, or otherwise manage with the Track Test API
+    /// </summary>
+    public enum TableID : UInt32
+    {
+        INVALID_TABLE_ID = 0,
+        tableID_Defects = 1684431732,
+        tableID_TestCases = 1953723491,
+        tableID_TestRuns = 1953723506,
+        tableID_Requirements = 1920036212,
+        tableID_RequirementDocuments = 1919184244,
+        tableID_Tasks = 1952543595
+    };
+    /// <summary>
+    /// When the modeless item window closes, what should happen to the Track Test workspace after closing
+    /// </summary>
+    public enum WorkspaceOpenedOptions
+    {
+        /// <summary>
+        /// Leave the workspace open after closing the item window
+        /// </summary>
+        DoNothing = 0,
+
+        /// <summary>
+        /// Logout from the workspace with the default login after closing the item window
+        /// </summary>
+        LoginDefault = 1,  
+
+        /// <summary>
+        /// Logout from the workspace, with the workspace's associated login, after closing the item window
+        /// </summary>
+        LoginAssocWS = 2
+    } 
+
+    /// <summary>
+    /// Specifies whether the add or edit item window should be opened as a modal dialog or a modeless window
+    /// </summary>
+    public enum WindowMode
+    {
+        /// <summary>
+        /// Open the window in modeless mode, that is, allow Visual Studio and the Track Test app to operate independently
+        /// </summary>
+        Modeless = 0,
+        /// <summary>
+        /// Open the window in modal mode, that is, do not allow Visual Studio or the Track Test app to operate 
+        /// until the user closes the item window
+        /// </summary>
+        Modal = 1
+    } 
+}
