@@ -10,7 +10,7 @@ using stdole;
 [TypeLibType(TypeLibTypeFlags.FCanCreate | TypeLibTypeFlags.FControl | TypeLibTypeFlags.FAggregatable)]
 [ClassInterface(ClassInterfaceType.None)]
 [ComImport]
-public class CTTAxDefectListWindowClass :
+public partial class CTTAxDefectListWindowClass :
   ICTTAxDefectListWindow,
   CTTAxDefectListWindow,
   ICTTAxDefectListWindowEvents_Event

@@ -10,7 +10,7 @@ using stdole;
 [Guid("D299EE2C-51F9-499D-ACA8-CA3ABEC47905")]
 [ComSourceInterfaces(typeof(ICTTAxDocumentListWindowEvents))]
 [ComImport]
-public class CTTAxDocumentListWindowClass :
+public partial class CTTAxDocumentListWindowClass :
   ICTTAxDocumentListWindow,
   CTTAxDocumentListWindow,
   ICTTAxDocumentListWindowEvents_Event

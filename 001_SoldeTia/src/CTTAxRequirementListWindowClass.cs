@@ -10,7 +10,7 @@ using stdole;
 [ClassInterface(ClassInterfaceType.None)]
 [Guid("0EC473EF-9708-4CE2-8D7B-1723964BDE82")]
 [TypeLibType(TypeLibTypeFlags.FCanCreate | TypeLibTypeFlags.FControl | TypeLibTypeFlags.FAggregatable)]
-public class CTTAxRequirementListWindowClass :
+public partial class CTTAxRequirementListWindowClass :
   ICTTAxRequirementListWindow,
   CTTAxRequirementListWindow,
   ICTTAxRequirementListWindowEvents_Event

@@ -10,7 +10,7 @@ using stdole;
 [TypeLibType(TypeLibTypeFlags.FCanCreate | TypeLibTypeFlags.FControl | TypeLibTypeFlags.FAggregatable)]
 [ComImport]
 [Guid("54B46170-504E-4F53-8BFF-2CA880CE6344")]
-public class CTTAxTaskListWindowClass :
+public partial class CTTAxTaskListWindowClass :
   ICTTAxTaskListWindow,
   CTTAxTaskListWindow,
   ICTTAxTaskListWindowEvents_Event

@@ -6,7 +6,7 @@ using stdole;
 namespace SoldeTia
 {
 	[ComImport, ClassInterface(ClassInterfaceType.None), ComSourceInterfaces("SoldeTia.ICTTAxTestCaseListWindowEvents\0\0"), Guid("8A29A6FB-752D-45AA-88D3-A5021CE379EF"), TypeLibType(TypeLibTypeFlags.FCanCreate | TypeLibTypeFlags.FControl | TypeLibTypeFlags.FAggregatable)]
-	public class CTTAxTestCaseListWindowClass : ICTTAxTestCaseListWindow, CTTAxTestCaseListWindow, ICTTAxTestCaseListWindowEvents_Event
+	public partial class CTTAxTestCaseListWindowClass : ICTTAxTestCaseListWindow, CTTAxTestCaseListWindow, ICTTAxTestCaseListWindowEvents_Event
 	{
 		// Methods
 		[DispId(0x29), MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)]

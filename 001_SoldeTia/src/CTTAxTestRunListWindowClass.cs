@@ -6,7 +6,7 @@ using stdole;
 namespace SoldeTia
 {
 	[ComImport, ClassInterface(ClassInterfaceType.None), ComSourceInterfaces("SoldeTia.ICTTAxTestRunListWindowEvents\0\0"), Guid("DA068ACF-31B4-4349-865B-B5D4A02519C6"), TypeLibType(TypeLibTypeFlags.FCanCreate | TypeLibTypeFlags.FControl | TypeLibTypeFlags.FAggregatable)]
-	public class CTTAxTestRunListWindowClass : ICTTAxTestRunListWindow, CTTAxTestRunListWindow, ICTTAxTestRunListWindowEvents_Event
+	public partial class CTTAxTestRunListWindowClass : ICTTAxTestRunListWindow, CTTAxTestRunListWindow, ICTTAxTestRunListWindowEvents_Event
 	{
 		// Methods
 		[DispId(0x29), MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)]
