@@ -52,3 +52,55 @@ namespace TTIntegrationDotNet
         Modal = 1
     } 
 }
+
+namespace TTIntegrationDotNet
+{
+    /// <summary>
+    /// The result of a call into the TestTrack integration library
+    /// </summary>
+    public enum ErrorCode
+    {
+        NoError = 0,
+        NotInitialized = 1,
+        InitializationFailed = 2,
+        NotConnected = 3,
+        ServerNotFound = 4,
+        InvalidLogin = 5,
+        ProjectNotFound = 6,
+        NoRights = 7
+    }
+
+    /// <summary>
+    /// The application that hosts the integration
+    /// </summary>
+    public enum HostApp
+    {
+        VisualStudio = 1
+    }
+
+    /// <summary>
+    /// The right asked for on an item table: to read its items, or to add them
+    /// </summary>
+    public enum SecurityType
+    {
+        Read = 0,
+        ReQment = 1
+    }
+
+    /// <summary>
+    /// What to do when a workspace without its own login is opened
+    /// </summary>
+    public enum NoWorkspaceOptions
+    {
+        ConnectToDefault = 0,
+        DisconnectOnly = 1
+    }
+
+    /// <summary>
+    /// The kind of workspace a workspace specific login belongs to
+    /// </summary>
+    public enum WorkspaceTypes
+    {
+        FolderWorkspace = 0
+    }
+}
