@@ -5,11 +5,11 @@ using Xunit;
 
 namespace Tests
 {
-    // The TTIntegration64 stand-in keeps one state for the process: its tests don't run side by side.
-    [CollectionDefinition("TTIntegration64", DisableParallelization = true)]
-    public class TTIntegration64Collection { }
+    // The native stand-ins, the registry and the environment are one for the process: their tests don't run side by side.
+    [CollectionDefinition("NativeStandIns", DisableParallelization = true)]
+    public class NativeStandInsCollection { }
 
-    [Collection("TTIntegration64")]
+    [Collection("NativeStandIns")]
     public class TTIntegrationTests : IDisposable
     {
         private readonly TTIntegration_v4 m_integration;

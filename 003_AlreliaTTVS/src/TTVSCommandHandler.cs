@@ -132,18 +132,18 @@ namespace Alrelia.TTVS
                         enableState = (_interface.IsConnected() ? CommandEnableState.EnableForConnected : CommandEnableState.EnableForDisconnected);
                         if (_interface.IsConnected())
                         {
-                            if (_interface.CanUserDoForSecurity(TableID.tableIdReqTasks, 0, SecurityType.Read))
+                            if (_interface.CanUserDoForSecurity(TableID.tableID_Tasks, 0, SecurityType.Read))
                             {
                                 wbVis = WorkbookVisibility.Visible;
                             }
-                            if (_interface.CanUserDoForSecurity(TableID.tableIdReqTasks, 0, SecurityType.ReQment))
+                            if (_interface.CanUserDoForSecurity(TableID.tableID_Tasks, 0, SecurityType.ReQment))
                             {
                                 atVis = AddTaskVisibility.Visible;
                             }
-                            _windowManager.CreateListWindow(TableID.tableIdDefects);
+                            _windowManager.CreateListWindow(TableID.tableID_Defects);
                             if (wbVis == WorkbookVisibility.Visible)
                             {
-                                _windowManager.CreateListWindow(TableID.tableIdReqTasks);
+                                _windowManager.CreateListWindow(TableID.tableID_Tasks);
                             }
                         }
                     }
@@ -187,11 +187,11 @@ namespace Alrelia.TTVS
 
             VSAddinOptions_v4 options;
             TTVSRegistrySettings.LoadAddinOptions(out options);
-            if (options.WorkspaceOpenedOption == WorkspaceOpenedOptions.UseDefault)
+            if (options.WorkspaceOpenedOption == WorkspaceOpenedOptions.LoginDefault)
             {
                 loginInfo = options.DefaultLoginInfo;
             }
-            else if (options.WorkspaceOpenedOption == WorkspaceOpenedOptions.UseWorkspaceSpecific)
+            else if (options.WorkspaceOpenedOption == WorkspaceOpenedOptions.LoginAssocWS)
             {
                 var specificInfo = options.WorkspaceSpecificLoginInfoList.FindWorkspaceOverride(solution);
                 if (specificInfo != null)
@@ -298,18 +298,18 @@ namespace Alrelia.TTVS
                 enableState = (_interface.IsConnected() ? CommandEnableState.EnableForConnected : CommandEnableState.EnableForDisconnected);
                 if (_interface.IsConnected())
                 {
-                    if (_interface.CanUserDoForSecurity(TableID.tableIdReqTasks, 0, SecurityType.Read))
+                    if (_interface.CanUserDoForSecurity(TableID.tableID_Tasks, 0, SecurityType.Read))
                     {
                         wbVis = WorkbookVisibility.Visible;
                     }
-                    if (_interface.CanUserDoForSecurity(TableID.tableIdReqTasks, 0, SecurityType.ReQment))
+                    if (_interface.CanUserDoForSecurity(TableID.tableID_Tasks, 0, SecurityType.ReQment))
                     {
                         atVis = AddTaskVisibility.Visible;
                     }
-                    _windowManager.CreateListWindow(TableID.tableIdDefects);
+                    _windowManager.CreateListWindow(TableID.tableID_Defects);
                     if (wbVis == WorkbookVisibility.Visible)
                     {
-                        _windowManager.CreateListWindow(TableID.tableIdReqTasks);
+                        _windowManager.CreateListWindow(TableID.tableID_Tasks);
                     }
                 }
             }
@@ -350,11 +350,11 @@ namespace Alrelia.TTVS
                     _windowManager.RestoreToolWindowVisibility();
 
                     enableState = CommandEnableState.EnableForConnected;
-                    if (_interface.CanUserDoForSecurity(TableID.tableIdReqTasks, 0, SecurityType.Read))
+                    if (_interface.CanUserDoForSecurity(TableID.tableID_Tasks, 0, SecurityType.Read))
                     {
                         wbVis = WorkbookVisibility.Visible;
                     }
-                    if (_interface.CanUserDoForSecurity(TableID.tableIdReqTasks, 0, SecurityType.ReQment))
+                    if (_interface.CanUserDoForSecurity(TableID.tableID_Tasks, 0, SecurityType.ReQment))
                     {
                         atVis = AddTaskVisibility.Visible;
                     }
@@ -374,25 +374,25 @@ namespace Alrelia.TTVS
         public void DisplayDefectList()
         {
             ThreadHelper.ThrowIfNotOnUIThread();
-            DisplayItemListWindow(TableID.tableIdDefects);
+            DisplayItemListWindow(TableID.tableID_Defects);
         }
 
         public void DisplayAddDefectWindow()
         {
             ThreadHelper.ThrowIfNotOnUIThread();
-            DisplayAddItemWindow(TableID.tableIdDefects);
+            DisplayAddItemWindow(TableID.tableID_Defects);
         }
 
         public void DisplayTaskList()
         {
             ThreadHelper.ThrowIfNotOnUIThread();
-            DisplayItemListWindow(TableID.tableIdReqTasks);
+            DisplayItemListWindow(TableID.tableID_Tasks);
         }
 
         public void DisplayAddTaskWindow()
         {
             ThreadHelper.ThrowIfNotOnUIThread();
-            DisplayAddItemWindow(TableID.tableIdReqTasks);
+            DisplayAddItemWindow(TableID.tableID_Tasks);
         }
 
         public void ConfigureOptions()

@@ -57,14 +57,14 @@ namespace Alrelia.TTVS
             cred.Flags = this.Flags;
             cred.Type = this.Type;
             cred.TargetName = Marshal.StringToCoTaskMemUni(this.TargetName);
-            cred.Comment = Marshal.StringToCoTaskMemUni(this.Comment);
+            cred.Comment = this.Comment == null ? IntPtr.Zero : Marshal.StringToCoTaskMemUni(this.Comment);
             cred.LastWritten = this.LastWritten;
             cred.CredentialBlobSize = this.CredentialBlobSize;
             cred.CredentialBlob = Marshal.StringToCoTaskMemUni(this.CredentialBlob);
             cred.Persist = this.Persist;
             cred.AttributeCount = this.AttributeCount;
             cred.Attributes = this.Attributes;
-            cred.TargetAlias = Marshal.StringToCoTaskMemUni(this.TargetAlias);
+            cred.TargetAlias = this.TargetAlias == null ? IntPtr.Zero : Marshal.StringToCoTaskMemUni(this.TargetAlias);
             cred.UserName = Marshal.StringToCoTaskMemUni(this.UserName);
 
             return cred;

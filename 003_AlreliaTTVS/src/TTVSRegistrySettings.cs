@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using Microsoft.VisualStudio.CommandBars;
 using Microsoft.Win32;
 using TTIntegrationDotNet;
@@ -597,7 +598,7 @@ namespace Alrelia.TTVS
         {
             var success = true;
 
-            var totalSubKeys = key.SubKeyCount;
+            var totalSubKeys = key.GetSubKeyNames().Select(int.Parse).DefaultIfEmpty().Max();
 
             for (var subKeyIndex = 1; subKeyIndex <= totalSubKeys; subKeyIndex++)
             {

@@ -65,13 +65,13 @@ namespace Alrelia.TTVS
 					// automatically use new software term feature if it exists
 					switch (entityType)
 					{
-						case TableID.DefectTable:
+						case TableID.tableID_Defects:
 							windowTitle = Alrelia.TTVS.Properties.Resources.CmdText_DefectList;
 							RenameableFields.ReplaceRenameableFieldCodes(ref windowTitle);
 							guid = Properties.Resources.Guid_ToolWindow_DefectList;
 							listWindow = new TTVSToolWindowControlWrapper(new CTTAxDefectListWindow());
 							break;
-						case TableID.TaskTable:
+						case TableID.tableID_Tasks:
 							windowTitle = Alrelia.TTVS.Properties.Resources.CmdText_TaskList;
 							guid = Properties.Resources.Guid_ToolWindow_TaskList;
 							listWindow = new TTVSToolWindowControlWrapper(new CTTAxTaskListWindow());
@@ -108,7 +108,7 @@ namespace Alrelia.TTVS
 				{
 					switch (entityType)
 					{
-						case TableID.DefectTable:
+						case TableID.tableID_Defects:
 							// change refresh the title of the tool window to pick up any update to Software Term & replace any defect fields with softwareterminology fields
 							string title = Properties.Resources.CmdText_DefectList;
 							RenameableFields.ReplaceRenameableFieldCodes(ref title);
@@ -116,7 +116,7 @@ namespace Alrelia.TTVS
 
 							tabWrapper.Reset(new CTTAxDefectListWindow());
 							break;
-						case TableID.TaskTable:
+						case TableID.tableID_Tasks:
 							tabWrapper.Reset(new CTTAxTaskListWindow());
 							break;
 					}
@@ -242,10 +242,10 @@ namespace Alrelia.TTVS
 
 			switch (entityType)
 			{
-				case TableID.DefectTable:
+				case TableID.tableID_Defects:
 					windowGuid = Properties.Resources.Guid_ToolWindow_DefectList;
 					break;
-				case TableID.TaskTable:
+				case TableID.tableID_Tasks:
 					windowGuid = Properties.Resources.Guid_ToolWindow_TaskList;
 					break;
 			}

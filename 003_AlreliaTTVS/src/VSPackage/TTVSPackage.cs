@@ -40,7 +40,7 @@ namespace Alrelia.TTVS.VSPackage {
     /// </remarks>
     [PackageRegistration(UseManagedResourcesOnly = true, AllowsBackgroundLoading = true)]
 
-    [InstalledProductRegistration(resourceName: "#110", resourceID: "#112", productVersion: "1.0", IconResourceID = 400)]
+    [InstalledProductRegistration("#110", "#112", "1.0", IconResourceID = 400)]
 
     [ProvideMenuResource("Menus.ctmenu", 1)]
 
@@ -75,6 +75,9 @@ namespace Alrelia.TTVS.VSPackage {
             // Construct functional classes and pass them to the master class
             TTVSWindowManager windowManager = new TTVSWindowManager(this, vsUIShell);
             _commandManager = new TTVSCommandManager(application, vsUIShell, windowManager, commandService);
+
+            // Hand out the command manager as the service that ProvideService declares
+            AddService(typeof(TTVSCommandManager), (container, token, serviceType) => Task.FromResult<object>(_commandManager), true);
         }
 
         /// <summary>
