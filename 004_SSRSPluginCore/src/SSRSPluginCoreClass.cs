@@ -41,7 +41,7 @@ namespace SSRSPluginCore
 			{
 				DirectoryInfo dirInfo = Directory.GetParent(Assembly.GetExecutingAssembly().Location);
 				string confPath = dirInfo.FullName;
-				confPath += @"\serverreports\ttplugin.conf";
+				confPath = Path.Combine(confPath, "serverreports", "ttplugin.conf");
 				StreamReader sr = new StreamReader(confPath);
 				string line = sr.ReadLine();
 				while(line != null)
@@ -246,7 +246,6 @@ namespace SSRSPluginCore
 							reportParam[0] = new ReportExecutionService2005.ParameterValue();
 							reportParam[0].Name = "Project Name";
 							reportParam[0].Value = project;
-							rsExec.SetExecutionParameters(reportParam, "en-us");
 							hasParams = true;
 						}
 					}
@@ -256,6 +255,8 @@ namespace SSRSPluginCore
 						ReportExecutionService2005.ExecutionHeader execHeader = new ReportExecutionService2005.ExecutionHeader();
 						rsExec.ExecutionHeaderValue = execHeader;
 						ReportExecutionService2005.ExecutionInfo execInfo = rsExec.LoadReport(selectedReport.Path, historyID);
+						if(hasParams)
+							rsExec.SetExecutionParameters(reportParam, "en-us");
 						string x = rsExec.ExecutionHeaderValue.ExecutionID;
 						byte[] results = rsExec.Render(selectedRenderFormat, deviceInfo, out extension, out encoding, out mimeType, out warnings, out streamIDs);
 						execInfo = rsExec.GetExecutionInfo();
