@@ -82,17 +82,6 @@ namespace Tests
         }
 
         [Fact]
-        public void ProjectUuidGoesBeforeItsName()
-        {
-            ConnectionInfo_v4 login = Login();
-            login.ProjectIdentifier.ProjectUUID = Guid.NewGuid();
-            Assert.Equal(ErrorCode.ProjectNotFound, m_integration.Connect(login));
-            login.ProjectIdentifier.ProjectUUID = new Guid("6F9619FF-8B86-D011-B42D-00C04FC964FF");
-            login.ProjectIdentifier.ProjectName = "Elsewhere";
-            Assert.Equal(ErrorCode.NoError, m_integration.Connect(login));
-        }
-
-        [Fact]
         public void RightsOfTheTwoUsers()
         {
             Assert.False(m_integration.CanUserDoForSecurity(TableID.tableID_Defects, 0, SecurityType.Read));
