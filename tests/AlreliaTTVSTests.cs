@@ -106,16 +106,6 @@ namespace Tests
             return options;
         }
 
-        private static string Describe(VSAddinOptions_v4 options)
-        {
-            string text = options.WorkspaceOpenedOption + "," + options.NoWorkspaceOption + ";" + TTIntegrationTests.Describe(options.DefaultLoginInfo);
-            foreach (SpecificWorkspaceLoginInfo_v4 item in options.WorkspaceSpecificLoginInfoList)
-            {
-                text += ";" + item.SequenceNumber + "," + item.SaveFullPath + "," + item.WorkspaceLocation + "," + TTIntegrationTests.Describe(item.LoginInfo);
-            }
-            return text;
-        }
-
         [Fact]
         public void SavedOptionsLoadBackWithCredentialsEncryptedInTheStore()
         {
@@ -130,7 +120,7 @@ namespace Tests
 
             VSAddinOptions_v4 loaded;
             Assert.True(TTVSRegistrySettings.LoadAddinOptions(out loaded));
-            Assert.Equal(Describe(options), Describe(loaded));
+            Assert.Equal(TTIntegrationTests.Describe(options), TTIntegrationTests.Describe(loaded));
             Assert.Equal(new uint[] { 1, 2 }, loaded.WorkspaceSpecificLoginInfoList.ConvertAll(item => item.SequenceNumber));
         }
 
@@ -172,7 +162,7 @@ namespace Tests
             VSAddinOptions_v4 loaded;
             Assert.True(TTVSRegistrySettings.LoadAddinOptions(out loaded));
 
-            Assert.Equal(Describe(options), Describe(loaded));
+            Assert.Equal(TTIntegrationTests.Describe(options), TTIntegrationTests.Describe(loaded));
             using (RegistryKey key = Registry.CurrentUser.OpenSubKey(m_DefaultLoginKey))
             {
                 Assert.Null(key.GetValue("User"));

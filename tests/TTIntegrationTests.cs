@@ -142,7 +142,7 @@ namespace Tests
             Assert.Equal(Describe(options), Describe(shown));
         }
 
-        private static string Describe(VSAddinOptions_v4 options)
+        public static string Describe(VSAddinOptions_v4 options)
         {
             string text = options.WorkspaceOpenedOption + "," + options.NoWorkspaceOption + ";" + Describe(options.DefaultLoginInfo);
             foreach (SpecificWorkspaceLoginInfo_v4 item in options.WorkspaceSpecificLoginInfoList)
