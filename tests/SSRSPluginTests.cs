@@ -3,6 +3,7 @@ using System.IO;
 using System.Net;
 using System.Net.Sockets;
 using System.Text.RegularExpressions;
+using System.Xml.Linq;
 using SSRSPluginCore;
 using Xunit;
 
@@ -83,6 +84,7 @@ namespace Tests
             Assert.NotEmpty(ReportID(list, "Defects by State"));
             Assert.Contains("Description: The defects of one project", list);
             Assert.Contains("Created By: ALM\\qa", list);
+            Assert.Contains("Description: Test runs & open defects of one release (<Release>)", XElement.Parse("<list>" + list + "</list>").Value);
             Assert.DoesNotContain("<originalName>TestTrack</originalName>", list);
         }
 

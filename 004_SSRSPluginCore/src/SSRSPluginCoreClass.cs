@@ -42,7 +42,7 @@ namespace SSRSPluginCore
 				DirectoryInfo dirInfo = Directory.GetParent(Assembly.GetExecutingAssembly().Location);
 				string confPath = dirInfo.FullName;
 				confPath = Path.Combine(confPath, "serverreports", "ttplugin.conf");
-				StreamReader sr = new StreamReader(confPath);
+				using StreamReader sr = new StreamReader(confPath);
 				string line = sr.ReadLine();
 				while(line != null)
 				{
@@ -110,14 +110,14 @@ namespace SSRSPluginCore
 						retxml += catitem.ID;
 						retxml += "</id>";
 						retxml += "<originalName>";
-						retxml += catitem.Name;
+						retxml += System.Security.SecurityElement.Escape(catitem.Name);
 						retxml += "</originalName>";
 						retxml += "<title>";
 						retxml += "";
 						retxml += "</title>";
 						retxml += "<additional-info>";
 						retxml += "Description: ";
-						retxml += catitem.Description;
+						retxml += System.Security.SecurityElement.Escape(catitem.Description);
 						retxml += "\nModified Date: ";
 						retxml += catitem.ModifiedDate.ToShortDateString();
 						retxml += " ";
@@ -263,7 +263,7 @@ namespace SSRSPluginCore
 						string tmpFilename = Path.GetTempFileName();
 						string outputFilename = tmpFilename + "." + GetExtensionForReportFormatType(outputFormatString);
 						File.Move(tmpFilename, outputFilename);
-						FileStream reportOutput = new FileStream(outputFilename, FileMode.Append, FileAccess.Write);
+						using FileStream reportOutput = new FileStream(outputFilename, FileMode.Append, FileAccess.Write);
 						reportOutput.Write(results, 0, results.Length);
 						outputfile = reportOutput.Name;
 						reportOutput.Close();
