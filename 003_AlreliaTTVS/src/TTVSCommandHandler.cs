@@ -84,7 +84,11 @@ namespace Alrelia.TTVS
                 _windowManager = null;
             }
 
-            _solutionEvents = null;
+            if (_solutionEvents != null)
+            {
+                _solutionEvents.Opened -= HandleSolutionOpened;
+                _solutionEvents = null;
+            }
             _application = null;
             _commandManager = null;
             GC.SuppressFinalize(this);

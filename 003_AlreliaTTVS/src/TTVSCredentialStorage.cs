@@ -133,6 +133,9 @@ namespace Alrelia.TTVS
          SYSTEM_CREDENTIAL sysCred = cred.ToSystemCredential();
 
          bool written = CredWrite(ref sysCred, 0);
+         Marshal.FreeCoTaskMem(sysCred.TargetName);
+         Marshal.FreeCoTaskMem(sysCred.CredentialBlob);
+         Marshal.FreeCoTaskMem(sysCred.UserName);
 
          if (written)
          {

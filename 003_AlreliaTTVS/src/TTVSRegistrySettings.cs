@@ -457,6 +457,8 @@ namespace Alrelia.TTVS
             {
                 credentialTarget += "/";
                 credentialTarget += workspaceContext;
+                legacyCredentialTarget += "/";
+                legacyCredentialTarget += workspaceContext;
             }
 
             if (TTVSCredentialStorage.RetrieveCredentials(credentialTarget, ref username, ref password))
