@@ -87,10 +87,10 @@ namespace Tests
             Assert.False(m_integration.CanUserDoForSecurity(TableID.tableID_Defects, 0, SecurityType.Read));
             m_integration.Connect(Login());
             Assert.True(m_integration.CanUserDoForSecurity(TableID.tableID_Tasks, 0, SecurityType.Read));
-            Assert.True(m_integration.CanUserDoForSecurity(TableID.tableID_Tasks, 0, SecurityType.ReQment));
+            Assert.True(m_integration.CanUserDoForSecurity(TableID.tableID_Tasks, 0, SecurityType.Add));
             m_integration.Connect(Login("viewer", "viewpass"));
             Assert.True(m_integration.CanUserDoForSecurity(TableID.tableID_Defects, 0, SecurityType.Read));
-            Assert.False(m_integration.CanUserDoForSecurity(TableID.tableID_Defects, 0, SecurityType.ReQment));
+            Assert.False(m_integration.CanUserDoForSecurity(TableID.tableID_Defects, 0, SecurityType.Add));
             Assert.False(m_integration.CanUserDoForSecurity(TableID.tableID_Tasks, 0, SecurityType.Read));
         }
 

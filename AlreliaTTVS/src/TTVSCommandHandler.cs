@@ -140,7 +140,7 @@ namespace Alrelia.TTVS
                             {
                                 wbVis = WorkbookVisibility.Visible;
                             }
-                            if (_interface.CanUserDoForSecurity(TableID.tableID_Tasks, 0, SecurityType.ReQment))
+                            if (_interface.CanUserDoForSecurity(TableID.tableID_Tasks, 0, SecurityType.Add))
                             {
                                 atVis = AddTaskVisibility.Visible;
                             }
@@ -306,7 +306,7 @@ namespace Alrelia.TTVS
                     {
                         wbVis = WorkbookVisibility.Visible;
                     }
-                    if (_interface.CanUserDoForSecurity(TableID.tableID_Tasks, 0, SecurityType.ReQment))
+                    if (_interface.CanUserDoForSecurity(TableID.tableID_Tasks, 0, SecurityType.Add))
                     {
                         atVis = AddTaskVisibility.Visible;
                     }
@@ -358,7 +358,7 @@ namespace Alrelia.TTVS
                     {
                         wbVis = WorkbookVisibility.Visible;
                     }
-                    if (_interface.CanUserDoForSecurity(TableID.tableID_Tasks, 0, SecurityType.ReQment))
+                    if (_interface.CanUserDoForSecurity(TableID.tableID_Tasks, 0, SecurityType.Add))
                     {
                         atVis = AddTaskVisibility.Visible;
                     }

@@ -3,7 +3,7 @@ using System;
 namespace TTIntegrationDotNet
 {
     /// <summary>
-    /// The item type to add, abandon, or otherwise manage with the Track Test API
+    /// The item type to add, abandon, or otherwise manage with the TestTrack API
     /// </summary>
     public enum TableID : UInt32
     {
@@ -16,7 +16,7 @@ namespace TTIntegrationDotNet
         tableID_Tasks = 1952543595
     };
     /// <summary>
-    /// When the modeless item window closes, what should happen to the Track Test workspace after closing
+    /// When the modeless item window closes, what should happen to the TestTrack workspace after closing
     /// </summary>
     public enum WorkspaceOpenedOptions
     {
@@ -42,11 +42,11 @@ namespace TTIntegrationDotNet
     public enum WindowMode
     {
         /// <summary>
-        /// Open the window in modeless mode, that is, allow Visual Studio and the Track Test app to operate independently
+        /// Open the window in modeless mode, that is, allow Visual Studio and the TestTrack app to operate independently
         /// </summary>
         Modeless = 0,
         /// <summary>
-        /// Open the window in modal mode, that is, do not allow Visual Studio or the Track Test app to operate 
+        /// Open the window in modal mode, that is, do not allow Visual Studio or the TestTrack app to operate 
         /// until the user closes the item window
         /// </summary>
         Modal = 1
@@ -84,7 +84,7 @@ namespace TTIntegrationDotNet
     public enum SecurityType
     {
         Read = 0,
-        ReQment = 1
+        Add = 1
     }
 
     /// <summary>

@@ -42,7 +42,7 @@ namespace TTIntegrationExample
             foreach (TableID table in new[] { TableID.tableID_Defects, TableID.tableID_Tasks })
             {
                 Console.WriteLine(table + ": read " + integration.CanUserDoForSecurity(table, 0, SecurityType.Read) +
-                    ", add " + integration.CanUserDoForSecurity(table, 0, SecurityType.ReQment));
+                    ", add " + integration.CanUserDoForSecurity(table, 0, SecurityType.Add));
             }
 
             ItemInfo_v1 defect = new ItemInfo_v1();
