@@ -11,14 +11,14 @@ namespace Alrelia.TTVS
 {
     public class TTVSCommandManager : IDisposable
     {
-        private const int CmdIdConnect = 256;
-        private const int CmdIdDisconnect = 257;
-        private const int CmdIdDefectList = 258;
-        private const int CmdIdAddDefect = 259;
-        private const int CmdIdTaskList = 260;
-        private const int CmdIdAddTask = 261;
-        private const int CmdIdOptions = 262;
-        private const int CmdIdAbout = 263;
+        private const int CmdIdConnect = (int)VSPackage.PkgCmdIDList.cmdTTConnect;
+        private const int CmdIdDisconnect = (int)VSPackage.PkgCmdIDList.cmdTTDisconnect;
+        private const int CmdIdDefectList = (int)VSPackage.PkgCmdIDList.cmdTTDefectList;
+        private const int CmdIdAddDefect = (int)VSPackage.PkgCmdIDList.cmdTTAddDefect;
+        private const int CmdIdTaskList = (int)VSPackage.PkgCmdIDList.cmdTTTaskList;
+        private const int CmdIdAddTask = (int)VSPackage.PkgCmdIDList.cmdTTAddTask;
+        private const int CmdIdOptions = (int)VSPackage.PkgCmdIDList.cmdTTOptions;
+        private const int CmdIdAbout = (int)VSPackage.PkgCmdIDList.cmdTTAbout;
 
         private DTE2 _application = null;
         private CommandEnableState _enableState = CommandEnableState.EnableForDisconnected;
