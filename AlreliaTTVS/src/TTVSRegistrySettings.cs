@@ -362,13 +362,13 @@ namespace Alrelia.TTVS
                 int foundConnectionNumber = 0;
 
                 // look for name in connection collection
-                using (var overrideListKey = Registry.CurrentUser.OpenSubKey(m_TestTrackKey))
+                using (var testTrackKey = Registry.CurrentUser.OpenSubKey(m_TestTrackKey))
                 {
-                    if (overrideListKey != null)
+                    if (testTrackKey != null)
                     {
                         int totalConnections = 0;
 
-                        value = overrideListKey.GetValue(m_TotalConnectionsName, "0");
+                        value = testTrackKey.GetValue(m_TotalConnectionsName, "0");
                         if (value != null)
                         {
                             int.TryParse((string)value, out totalConnections);
@@ -376,7 +376,7 @@ namespace Alrelia.TTVS
 
                         for (int connectionNumber = 1; connectionNumber <= totalConnections; connectionNumber++)
                         {
-                            value = overrideListKey.GetValue(m_ConnectionNameName + connectionNumber);
+                            value = testTrackKey.GetValue(m_ConnectionNameName + connectionNumber);
                             if ((value != null) && ((string)value == foundServerName))
                             {
                                 foundConnectionName = true;
@@ -387,7 +387,7 @@ namespace Alrelia.TTVS
 
                         if (foundConnectionNumber > 0)
                         {
-                            value = overrideListKey.GetValue(m_ConnectionAddressName + foundConnectionNumber);
+                            value = testTrackKey.GetValue(m_ConnectionAddressName + foundConnectionNumber);
                             if (value != null)
                             {
                                 loginInfo.ServerAddress = (string)value;
@@ -397,7 +397,7 @@ namespace Alrelia.TTVS
                                 success = false;
                             }
 
-                            value = overrideListKey.GetValue(m_ConnectionPortName + foundConnectionNumber);
+                            value = testTrackKey.GetValue(m_ConnectionPortName + foundConnectionNumber);
                             if (value != null)
                             {
                                 Int16 port = 0;
@@ -409,7 +409,7 @@ namespace Alrelia.TTVS
                                 success = false;
                             }
 
-                            value = overrideListKey.GetValue(m_ConnectionPublicKeyName + foundConnectionNumber);
+                            value = testTrackKey.GetValue(m_ConnectionPublicKeyName + foundConnectionNumber);
                             if (value != null)
                             {
                                 loginInfo.PublicKey = (string)value;
@@ -527,7 +527,7 @@ namespace Alrelia.TTVS
             if (value != null)
             {
                 var ssoValue = (byte[])value;
-                loginInfo.IsSingleSignOn = ssoValue[0] == 1 ? (bool)true : (bool)false;
+                loginInfo.IsSingleSignOn = ssoValue[0] == 1;
             }
             else
             {
@@ -574,7 +574,7 @@ namespace Alrelia.TTVS
             if (value != null)
             {
                 var saveFullPathValue = (byte[])value;
-                loginInfo.SaveFullPath = saveFullPathValue[0] == 1 ? (bool)true : (bool)false;
+                loginInfo.SaveFullPath = saveFullPathValue[0] == 1;
             }
             else
             {
@@ -635,7 +635,7 @@ namespace Alrelia.TTVS
                         string top = "0";
                         string left = "0";
 
-                        if (vsVersion < m_MaxRandomNumber)
+                        if (vsVersion < 10)
                         {
                             try
                             {
@@ -681,13 +681,13 @@ namespace Alrelia.TTVS
 
                         int i = 0;
                         int.TryParse(position, out i);
-                        if ((vsVersion >= m_MaxRandomNumber) && (i == (int)MsoBarPosition.msoBarFloating))
+                        if ((vsVersion >= 10) && (i == (int)MsoBarPosition.msoBarFloating))
                         {
                             i = (int)MsoBarPosition.msoBarTop;
                         }
                         toolbar.Position = (MsoBarPosition)i;
 
-                        if (vsVersion < m_MaxRandomNumber)
+                        if (vsVersion < 10)
                         {
                             try
                             {
