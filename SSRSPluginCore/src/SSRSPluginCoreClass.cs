@@ -102,7 +102,7 @@ namespace SSRSPluginCore
 				CatalogItem[] items = rs.ListChildren("/", true);
 				for(int i = 0; i < items.Length; i++)
 				{
-					CatalogItem catitem = (CatalogItem) items.GetValue(i);
+					CatalogItem catitem = items[i];
 					if(catitem.Type == ItemTypeEnum.Report)
 					{
 						retxml += "<reportinfo>";
@@ -251,13 +251,11 @@ namespace SSRSPluginCore
 					}
 					if(reportParameters.Length == 0 || hasParams == true)
 					{
-						ReportExecutionService2005.ExecutionInfo rsExecInfo = new SSRSPluginCore.ReportExecutionService2005.ExecutionInfo();
 						ReportExecutionService2005.ExecutionHeader execHeader = new ReportExecutionService2005.ExecutionHeader();
 						rsExec.ExecutionHeaderValue = execHeader;
 						ReportExecutionService2005.ExecutionInfo execInfo = rsExec.LoadReport(selectedReport.Path, historyID);
 						if(hasParams)
 							rsExec.SetExecutionParameters(reportParam, "en-us");
-						string x = rsExec.ExecutionHeaderValue.ExecutionID;
 						byte[] results = rsExec.Render(selectedRenderFormat, deviceInfo, out extension, out encoding, out mimeType, out warnings, out streamIDs);
 						execInfo = rsExec.GetExecutionInfo();
 						string tmpFilename = Path.GetTempFileName();
@@ -400,7 +398,7 @@ namespace SSRSPluginCore
 				CatalogItem[] items = rs.ListChildren("/", true);
 				for(int i = 0; i < items.Length; i++)
 				{
-					CatalogItem catitem = (CatalogItem) items.GetValue(i);
+					CatalogItem catitem = items[i];
 					if(catitem.ID == reportID)
 					{
 						outReportDef = catitem;
